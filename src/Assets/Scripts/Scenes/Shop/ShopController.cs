@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class ShopController : MonoBehaviour
+{
+    public GameObject[] tabs;
+
+    public void SetWhenBtnShopAll(int tab)
+    {
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            tabs[i].SetActive(i == tab);
+        }
+    }
+}
