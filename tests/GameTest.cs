@@ -1,6 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -10,6 +14,8 @@ using Xunit;
 public abstract class GameTest : IDisposable
 {
     static readonly TextWriter console = Console.Out;
+    static readonly FieldInfo[] fields = typeof(GameManager).GetFields();
+    static readonly object[] newPlayer = fields.Select(f => f.GetValue(null)).ToArray();
     protected readonly StringWriter Output = new StringWriter();
     protected readonly string Folder = Path.Combine(Path.GetTempPath(), "stickman-tests", Guid.NewGuid().ToString("N"));
 
@@ -28,9 +34,28 @@ public abstract class GameTest : IDisposable
     protected void Restart(string device)
     {
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", Path.Combine(Folder, device));
-        typeof(GameManager).TypeInitializer.Invoke(null, null);
+        for (int i = 0; i < fields.Length; i++)
+        {
+            object value = newPlayer[i] is ICloneable ? ((ICloneable)newPlayer[i]).Clone() : newPlayer[i];
+            fields[i].SetValue(null, value is List<GameObject> ? new List<GameObject>() : value);
+        }
         SaveGameController.instance = null;
         Host.Reset();
+    }
+
+    // The start's scenes, run from LoadingFirst until the menu is up.
+    protected static void StartGame()
+    {
+        GameScenes.Register();
+        SceneManager.LoadScene("LoadingFirst");
+        Host.Run(3);
+    }
+
+    // A tap on that object's button, then a second of frames.
+    protected static void Tap(string objectName, string method)
+    {
+        GameObject.Find(objectName).SendMessage(method);
+        Host.Run(1);
     }
 
     public void Dispose()
