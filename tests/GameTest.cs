@@ -51,6 +51,19 @@ public abstract class GameTest : IDisposable
         Host.Run(3);
     }
 
+    // The start, then that scene loaded with the objects kept from the start.
+    protected static void StartGameAndLoad(string scene)
+    {
+        StartGame();
+        SceneManager.LoadScene(scene);
+        Host.Frame(1f / 60);
+    }
+
+    protected static tk2dTextMesh Text(string name)
+    {
+        return new GameObject(name).AddComponent<tk2dTextMesh>();
+    }
+
     // A tap on that object's button, then a second of frames.
     protected static void Tap(string objectName, string method)
     {
