@@ -95,7 +95,7 @@ public class SkillLongSword : MonoBehaviour
         if (e.Data.name == "attack")
         {
 
-            for (int i = 0; i < GameManager.AllEnemy.Count; i++)
+            for (int i = GameManager.AllEnemy.Count - 1; i >= 0; i--)
             {
                 float dis = Mathf.Abs(transform.position.x - GameManager.AllEnemy[i].transform.position.x);
 
