@@ -106,7 +106,7 @@ namespace UnityEngine
                 return;
             }
             bool received = false;
-            foreach (Component component in components.ToList())
+            foreach (MonoBehaviour component in components.OfType<MonoBehaviour>().ToList())
             {
                 received |= Host.Send(component, methodName, value);
             }
