@@ -21,7 +21,7 @@ public abstract class GameTest : IDisposable
 
     protected GameTest()
     {
-        Environment.SetEnvironmentVariable("ES2_SERVER_PATH", Path.Combine(Folder, "server"));
+        Environment.SetEnvironmentVariable("ES2_SERVER_PATH", Directory.CreateDirectory(Path.Combine(Folder, "server")).FullName);
         foreach (string setting in new[] { "FB_USER_ID", "GOOGLE_PLAY_ID", "UNITY_ADS_RESULT", "HEYZAP_RESULT" })
         {
             Environment.SetEnvironmentVariable(setting, null);

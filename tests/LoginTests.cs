@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -78,6 +79,29 @@ public class LoginTests : GameTest
         Assert.Equal("1001", GameManager.userID);
         Assert.False(Dialog.activeSelf);
         Assert.False(ES2.Exists("1001"));
+    }
+
+    [Fact]
+    public void LoginWhileTheServerIsDownFailsAndCanBeTriedAgain()
+    {
+        string server = Environment.GetEnvironmentVariable("ES2_SERVER_PATH");
+        Directory.Delete(server);
+        Environment.SetEnvironmentVariable("FB_USER_ID", "3003");
+        StartGame();
+
+        Tap("DialogLogin", "LoginWithFB");
+
+        Assert.Contains("Login Failed: Please check your connection and try again!", Output.ToString());
+        Assert.DoesNotContain("Login Successful", Output.ToString());
+        Assert.Equal(0, GameManager.isLogin);
+        Assert.Equal(string.Empty, GameManager.userID);
+        Assert.Null(GameObject.Find("LoadingLogin"));
+        Assert.True(Dialog.activeSelf);
+
+        Directory.CreateDirectory(server);
+        Tap("DialogLogin", "LoginWithFB");
+        Assert.Contains("Login Successful", Output.ToString());
+        Assert.False(Dialog.activeSelf);
     }
 
     [Fact]

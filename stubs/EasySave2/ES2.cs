@@ -1,6 +1,7 @@
 // Stand-in for Easy Save 2 (Moodkie): ES2 reads save files in the device's data folder; ES2Web talks to
-// a save server kept in the folder that ES2_SERVER_PATH names (else save/server), with one file a
-// webfilename that holds an entry a tag. No network is used.
+// a save server kept in the folder that ES2_SERVER_PATH names (else save/server, made when needed), with
+// one file a webfilename that holds an entry a tag; a named folder that is not there is a server that
+// can't be reached. No network is used.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -71,6 +72,10 @@ public class ES2Web
     public IEnumerator Download()
     {
         yield return null;
+        if (Unreachable())
+        {
+            yield break;
+        }
         Dictionary<string, string> saved = DataFile.Read(ServerFile);
         if (saved.ContainsKey(tag))
         {
@@ -95,6 +100,10 @@ public class ES2Web
     IEnumerator Send(string value)
     {
         yield return null;
+        if (Unreachable())
+        {
+            yield break;
+        }
         if (string.IsNullOrEmpty(webfilename))
         {
             Fail("01", "No webfilename was given");
@@ -129,12 +138,28 @@ public class ES2Web
     public IEnumerator DownloadFilenames()
     {
         yield return null;
-        filenames = Directory.Exists(ServerFolder) ? Directory.GetFiles(ServerFolder).Select(Path.GetFileName).ToArray() : new string[0];
+        if (!Unreachable())
+        {
+            filenames = Directory.GetFiles(ServerFolder).Select(Path.GetFileName).ToArray();
+        }
     }
 
     public string[] GetFilenames()
     {
         return filenames;
+    }
+
+    bool Unreachable()
+    {
+        if (Environment.GetEnvironmentVariable("ES2_SERVER_PATH") == null)
+        {
+            Directory.CreateDirectory(ServerFolder);
+        }
+        if (!Directory.Exists(ServerFolder))
+        {
+            Fail("00", "Could not connect to the server");
+        }
+        return isError;
     }
 
     void Fail(string code, string message)

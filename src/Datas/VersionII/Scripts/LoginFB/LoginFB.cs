@@ -111,7 +111,7 @@ public class LoginSocial : MonoBehaviour
 		ES2Web web = new ES2Web (myURL + "&tag=" + tag);
 		yield return StartCoroutine (web.Download());
 		if (web.isError) {
-            callback(100);
+            callback(web.errorCode == "05" ? 100 : 0);
         }
 		else {
 			callback (200);
@@ -136,11 +136,29 @@ public class LoginSocial : MonoBehaviour
                 gameObject.SetActive(false);
                 return;
             }
+            else if (a == 0)
+            {
+                MNPopup popup = new MNPopup("Login Failed", "Please check your connection and try again!");
+                popup.AddAction("Ok", () =>
+                {
+                });
+                popup.AddDismissListener(() =>
+                {
+                });
+                popup.Show();
+                GameManager.userID = string.Empty;
+                GameManager.isLogin = 0;
+                _loadingLogin.SetActive(false);
+            }
             else
             {
                 Debug.Log("user exist");
             }
         }, "rate"));
+        if (GameManager.isLogin == 0)
+        {
+            yield break;
+        }
         yield return StartCoroutine(DownloadIntData(a => {
             GameManager.rate = a;
         }, "rate"));
