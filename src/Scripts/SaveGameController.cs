@@ -511,8 +511,8 @@ public class SaveGameController : MonoBehaviour
 
 	public IEnumerator UploadIntData(int data, string tag)
 	{
-		string myURL = "http://saves.example/StickmanGhost2/ES2.php";
-		myURL += "?webfilename=" + GameManager.userID + "&webusername=" + "YOUR_ES2_USERNAME" + "&webpassword=" + "YOUR_ES2_PASSWORD";
+		string myURL = "https://saves.example/StickmanGhost2/ES2.php";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(GameManager.userID) + "&webusername=" + "YOUR_ES2_USERNAME" + "&webpassword=" + "YOUR_ES2_PASSWORD";
 
 		ES2Web web = new ES2Web (myURL+"&tag=" + tag); 
 
@@ -527,8 +527,8 @@ public class SaveGameController : MonoBehaviour
 
 	public IEnumerator UploadStringData(string data, string tag)
 	{
-		string myURL = "http://saves.example/StickmanGhost2/ES2.php";
-		myURL += "?webfilename=" + GameManager.userID + "&webusername=" + "YOUR_ES2_USERNAME" + "&webpassword=" + "YOUR_ES2_PASSWORD";
+		string myURL = "https://saves.example/StickmanGhost2/ES2.php";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(GameManager.userID) + "&webusername=" + "YOUR_ES2_USERNAME" + "&webpassword=" + "YOUR_ES2_PASSWORD";
 
 		ES2Web web = new ES2Web (myURL+"&tag=" + tag); 
 
@@ -543,8 +543,8 @@ public class SaveGameController : MonoBehaviour
 
 	public IEnumerator UploadArrayIntData(int[] data, string tag)
 	{
-		string myURL = "http://saves.example/StickmanGhost2/ES2.php";
-		myURL += "?webfilename=" + GameManager.userID + "&webusername=" + "YOUR_ES2_USERNAME" + "&webpassword=" + "YOUR_ES2_PASSWORD";
+		string myURL = "https://saves.example/StickmanGhost2/ES2.php";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(GameManager.userID) + "&webusername=" + "YOUR_ES2_USERNAME" + "&webpassword=" + "YOUR_ES2_PASSWORD";
 
 		ES2Web web = new ES2Web (myURL+"&tag=" + tag); 
 

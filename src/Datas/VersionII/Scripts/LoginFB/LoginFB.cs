@@ -105,9 +105,9 @@ public class LoginSocial : MonoBehaviour
 	}
 
 	public System.Collections.IEnumerator CheckIntData (System.Action<int> callback, string tag) {
-		string myURL = "http://saves.example/StickmanGhost2/ES2.php";
+		string myURL = "https://saves.example/StickmanGhost2/ES2.php";
 		
-		myURL += "?webfilename=" + _myFile + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(_myFile) + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
 		ES2Web web = new ES2Web (myURL + "&tag=" + tag);
 		yield return StartCoroutine (web.Download());
 		if (web.isError) {
@@ -368,8 +368,8 @@ public class LoginSocial : MonoBehaviour
     }
 
     public System.Collections.IEnumerator DownloadIntData (System.Action<int> callback, string tag) {
-        string myURL = "http://saves.example/StickmanGhost2/ES2.php";
-		myURL += "?webfilename=" + _myFile + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
+        string myURL = "https://saves.example/StickmanGhost2/ES2.php";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(_myFile) + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
         ES2Web web = new ES2Web (myURL + "&tag=" + tag);
 		yield return StartCoroutine (web.Download());
 		if (web.isError) {
@@ -383,8 +383,8 @@ public class LoginSocial : MonoBehaviour
     }
 
     public System.Collections.IEnumerator DownloadStringData (System.Action<string> callback, string tag) {
-        string myURL = "http://saves.example/StickmanGhost2/ES2.php";
-		myURL += "?webfilename=" + _myFile + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
+        string myURL = "https://saves.example/StickmanGhost2/ES2.php";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(_myFile) + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
         ES2Web web = new ES2Web (myURL + "&tag=" + tag);
 		yield return StartCoroutine (web.Download());
 		if (web.isError) {
@@ -398,8 +398,8 @@ public class LoginSocial : MonoBehaviour
     }
 
     public System.Collections.IEnumerator DownloadArayIntData (System.Action<int[]> callback, string tag) {
-        string myURL = "http://saves.example/StickmanGhost2/ES2.php";
-		myURL += "?webfilename=" + _myFile + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
+        string myURL = "https://saves.example/StickmanGhost2/ES2.php";
+		myURL += "?webfilename=" + System.Uri.EscapeDataString(_myFile) + "&webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
         ES2Web web = new ES2Web (myURL + "&tag=" + tag);
 		yield return StartCoroutine (web.Download());
 		if (web.isError) {
@@ -412,7 +412,7 @@ public class LoginSocial : MonoBehaviour
     }
 
     public System.Collections.IEnumerator GetFilesName (System.Action<string[]> callback) {
-        string myURL = "http://saves.example/StickmanGhost2/ES2.php";
+        string myURL = "https://saves.example/StickmanGhost2/ES2.php";
         myURL += "?webusername=YOUR_WEB_USERNAME&webpassword=YOUR_WEB_PASSWORD";
         Debug.Log(myURL);
         ES2Web web = new ES2Web(myURL);
