@@ -67,14 +67,14 @@ public class SkillLongSword : MonoBehaviour
 
             if(!skeletonLongSword.skeleton.flipX)
             {
-                _bullet_instan = (GameObject)Instantiate(bullet, transform.position + new Vector3(-1.3f, 1.7f, 0),
+                _bullet_instan = Instantiate(bullet, transform.position + new Vector3(-1.3f, 1.7f, 0),
                 Quaternion.Euler(new Vector3(0f, 0f, 75f)));
                 _bullet_instan.GetComponent<Rigidbody2D>().AddForce(new Vector2(1f, -0.36f) * 1000);
 
             }
             else
             {
-                _bullet_instan = (GameObject)Instantiate(bullet, transform.position + new Vector3(1.3f, 1.7f, 0),
+                _bullet_instan = Instantiate(bullet, transform.position + new Vector3(1.3f, 1.7f, 0),
                 Quaternion.Euler(new Vector3(0f, 0f, -75f)));
                 _bullet_instan.GetComponent<Rigidbody2D>().AddForce(new Vector2(-1f, -0.36f) * 1000);
 

@@ -138,7 +138,7 @@ public class TutorialController : MonoBehaviour
 
     public void OnClickWrongTut()
     {
-        GameObject _tutZoomIns = (GameObject)GameObject.Instantiate(_tutZoom, _hand.transform.position, _tutZoom.transform.rotation);
+        GameObject _tutZoomIns = GameObject.Instantiate(_tutZoom, _hand.transform.position, _tutZoom.transform.rotation);
         _tutZoomIns.GetComponent<tk2dSprite>().DOScale(new Vector3(2f, 2f, 2f), 0.6f).OnComplete(delegate { Destroy(_tutZoomIns); });
     }
 
