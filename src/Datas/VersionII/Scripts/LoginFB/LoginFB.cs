@@ -377,8 +377,7 @@ public class LoginSocial : MonoBehaviour
         }
 		else {
             web.SaveToFile(_myFile);
-            var newLoadedData = web.Load<int>(tag);
-            callback(newLoadedData);
+            callback(web.Load<int>(tag));
         }
     }
 
@@ -392,8 +391,7 @@ public class LoginSocial : MonoBehaviour
         }
 		else {
             web.SaveToFile(_myFile);
-            var newLoadedData = web.Load<string>(tag);
-            callback(newLoadedData);
+            callback(web.Load<string>(tag));
         }
     }
 
@@ -406,8 +404,7 @@ public class LoginSocial : MonoBehaviour
             Debug.Log(web.error + tag);
         }
 		else {
-            var newLoadedData = web.LoadArray<int>(tag);
-            callback(newLoadedData);
+            callback(web.LoadArray<int>(tag));
         }
     }
 
